@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class TrackingMouse : MonoBehaviour {
+
+	void Start () {
+	}
+	
+	void Update () {
+		Vector3 tmp = Camera.main.ScreenToWorldPoint (Input.mousePosition);
+		// z is zeroed so the object stays on the 2D plane, not at the camera's depth.
+		tmp.z = 0.0f;
+		transform.position = tmp;
+	}
+}
