@@ -107,7 +107,7 @@ public class PlayerAnim : MonoBehaviour
 		jumpRight = Resources.Load<Sprite>("Sprites/Player/JumpRight");
 		jumpLeft = Resources.Load<Sprite>("Sprites/Player/JumpLeft");
 		fallRight = Resources.Load<Sprite>("Sprites/Player/FallRight");
-		fallLeft = Resources.Load<Sprite>("Sprites/PLayer/FallLeft");
+		fallLeft = Resources.Load<Sprite>("Sprites/Player/FallLeft");
 
 		// Load SpriteRight
 

@@ -1,11 +1,5 @@
 using UnityEngine;
 
-// 現在の色情報
-enum CurrentColor {
-	RED,
-	BLUE
-}
-
 /// <summary>
 /// Only one of the two objects is solid at a time; the other is drawn at 0.2 alpha with its
 /// collider off. Each left click swaps them.

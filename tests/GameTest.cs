@@ -1,0 +1,26 @@
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Each test starts the engine anew, with the host's scenes and no saved data.</summary>
+public abstract class GameTest {
+	protected GameTest() {
+		Scenes.Register();
+		Engine.Reset();
+		PlayerPrefs.DeleteAll();
+	}
+
+	/// <summary>Typed host commands, one a line.</summary>
+	protected static void Do(params string[] commands) {
+		foreach (string command in commands) Program.Execute(command, TextWriter.Null);
+	}
+
+	protected static T Find<T>(string path) where T : Component => GameObject.Find(path).GetComponent<T>();
+
+	protected static int Count(string line) => Engine.log.Count(l => l == line);
+
+	protected static void NoErrors() => Assert.DoesNotContain(Engine.log, l => l.StartsWith("error"));
+}
