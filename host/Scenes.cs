@@ -176,7 +176,7 @@ public static class Scenes {
 	}
 
 	/// <summary>Stage N: start and goal on a walled floor, a spike between them and a coin above it.</summary>
-	static void Stage() {
+	public static void Stage() {
 		Camera();
 		Transform indispensables = Managers(typeof(GameManager), typeof(MouseManager), typeof(SaveDataManager),
 			typeof(GameOverManager), typeof(ObjectManager), typeof(StageManager));

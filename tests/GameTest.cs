@@ -18,6 +18,21 @@ public abstract class GameTest {
 		foreach (string command in commands) Program.Execute(command, TextWriter.Null);
 	}
 
+	protected static GameManager Manager => Find<GameManager>("Indispensables/Managers/GameManager");
+
+	/// <summary>The host's stage with extra objects, run until its thief has appeared with 5 lives.</summary>
+	protected static GameObject PlayStage(System.Action extra = null) {
+		Engine.RegisterScene("Test", () => {
+			Scenes.Stage();
+			extra?.Invoke();
+		});
+		Engine.LoadScene("Test");
+		Manager.SubstitutionLife(5);
+		Manager.SubstitutionStageNum(1);
+		Engine.Run(53);
+		return GameObject.FindGameObjectWithTag("Player");
+	}
+
 	protected static T Find<T>(string path) where T : Component => GameObject.Find(path).GetComponent<T>();
 
 	protected static int Count(string line) => Engine.log.Count(l => l == line);
