@@ -35,6 +35,7 @@ public static class Scenes {
 			Engine.RegisterAsset("Prefabs/Moves/" + arrow, () => {
 				GameObject falling = Arrow(arrow, "Moves" + arrow);
 				falling.AddComponent<Rigidbody2D>().isKinematic = true;
+				falling.tag = "Item";
 				return falling;
 			});
 		}
