@@ -8,17 +8,6 @@ public class FollowerTest : GameTest {
 	static T Follower<T>(float x, float y) where T : MonoBehaviour =>
 		Scenes.Make(typeof(T).Name, null, x, y, 1, 1, null, "Follower").AddComponent<T>();
 
-	static void Near(float x, float y, Vector2 actual) {
-		Assert.Equal(x, actual.x, 0.1);
-		Assert.Equal(y, actual.y, 0.1);
-	}
-
-	/// <summary>Runs until the thief has touched the spike.</summary>
-	static void Die() {
-		for (int i = 0; i < 200 && Manager.alivePlayer; i++) Engine.Frame();
-		Assert.False(Manager.alivePlayer);
-	}
-
 	/// <summary>Pixel of a world point on the 800 x 450 screen.</summary>
 	static void Mouse(float x, float y) => Engine.MoveMouse(400 + x * 45, 225 + y * 45);
 
@@ -49,7 +38,7 @@ public class FollowerTest : GameTest {
 		Engine.Run(60);
 		Assert.InRange(follower.transform.position.x, thief.transform.position.x - 0.3f, thief.transform.position.x);
 		Assert.True(follower.transform.position.x > -5);
-		Die();
+		RunUntil(() => !Manager.alivePlayer);
 		Engine.Run(1);
 		Near(-7, 1, follower.transform.position);
 		NoErrors();
@@ -83,7 +72,7 @@ public class FollowerTest : GameTest {
 		Do("key W");
 		Assert.Equal(-0.5f, thief.transform.position.y, 0.05);
 		Assert.Contains(Engine.log, l => l.StartsWith("sound Force"));
-		Die();
+		RunUntil(() => !Manager.alivePlayer);
 		Engine.Run(2);
 		Assert.False(part.activeInHierarchy);
 		NoErrors();

@@ -33,6 +33,15 @@ public abstract class GameTest {
 		return GameObject.FindGameObjectWithTag("Player");
 	}
 
+	protected static void RunUntil(System.Func<bool> done) {
+		for (int i = 0; i < 1000 && !done(); i++) Engine.Frame();
+	}
+
+	protected static void Near(float x, float y, Vector2 actual, float tolerance = 0.1f) {
+		Assert.InRange(actual.x, x - tolerance, x + tolerance);
+		Assert.InRange(actual.y, y - tolerance, y + tolerance);
+	}
+
 	protected static T Find<T>(string path) where T : Component => GameObject.Find(path).GetComponent<T>();
 
 	protected static int Count(string line) => Engine.log.Count(l => l == line);

@@ -9,11 +9,6 @@ public class MovingBlockTest : GameTest {
 		return o.AddComponent<T>();
 	}
 
-	static void Near(float x, float y, Vector2 actual) {
-		Assert.Equal(x, actual.x, 0.1);
-		Assert.Equal(y, actual.y, 0.1);
-	}
-
 	[Fact]
 	public void MoveBlockHaltsThenTakesTheOppositeDiagonal() {
 		PlayStage();

@@ -10,10 +10,6 @@ using Xunit;
 public class PlayTest : GameTest {
 	static string[] Arrows() => GameObject.FindGameObjectsWithTag("Arrow").Select(a => a.name).ToArray();
 
-	static void RunUntil(System.Func<bool> done) {
-		for (int i = 0; i < 500 && !done(); i++) Engine.Frame();
-	}
-
 	[Fact]
 	public void ThiefAppearsAfterTheCountdownLandsWalksAndTurnsAtAWall() {
 		Engine.LoadScene("Stage1");

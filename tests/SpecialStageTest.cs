@@ -5,15 +5,6 @@ using Xunit;
 
 /// <summary>Job 19: stages with their own rules: falling arrows, the rainbow flag, the sniper.</summary>
 public class SpecialStageTest : GameTest {
-	static void RunUntil(Func<bool> done) {
-		for (int i = 0; i < 300 && !done(); i++) Engine.Frame();
-	}
-
-	static void At(float x, float y, GameObject o) {
-		Assert.Equal(x, o.transform.position.x, 2);
-		Assert.Equal(y, o.transform.position.y, 2);
-	}
-
 	[Fact]
 	public void ArrowGravityDropsTheArrowsEachWaitTimeAndGreysTheSky() {
 		PlayStage(() => Scenes.Make("ArrowGravity").AddComponent<ArrowGravity>().waitTime = 1);
@@ -25,7 +16,7 @@ public class SpecialStageTest : GameTest {
 
 		RunUntil(() => strong == null);
 		GameObject falling = GameObject.Find("UpArrow");
-		At(3, 2, falling);
+		Near(3, 2, falling.transform.position, 0.01f);
 		Assert.Contains("sound GlassBreak 0.5", Engine.log);
 		Engine.Run(10);
 		Assert.True(falling.transform.position.y < 1.9f);
@@ -54,8 +45,8 @@ public class SpecialStageTest : GameTest {
 		GameObject goal = GameObject.Find("Indispensables/StartGoal/Goal");
 		string On() => string.Join(",", Enumerable.Range(0, 12).Where(i => beams[i].activeInHierarchy));
 		Assert.Equal("1,3,4,5,6,8,9,11", On());
-		At(6.9f, -3.27f, flag);
-		At(15, 0, goal);
+		Near(6.9f, -3.27f, flag.transform.position, 0.01f);
+		Near(15, 0, goal.transform.position, 0.01f);
 
 		Do("mouse 265 67.5", "click");
 		float[] reds = Enumerable.Range(0, 40).Select(_ => {
@@ -65,13 +56,13 @@ public class SpecialStageTest : GameTest {
 		Assert.Equal(0.28f, reds.Max() - reds.Min(), 3);
 		RunUntil(() => Count("sound Flag1 0.5") > 0);
 		Assert.Equal("1,2,7,11", On());
-		At(-5.94f, -3.24f, flag);
-		At(15, 0, goal);
+		Near(-5.94f, -3.24f, flag.transform.position, 0.01f);
+		Near(15, 0, goal.transform.position, 0.01f);
 
 		RunUntil(() => !Manager.alivePlayer);
 		Engine.Frame();
 		Assert.Equal("1,3,4,5,6,8,9,11", On());
-		At(6.9f, -3.27f, flag);
+		Near(6.9f, -3.27f, flag.transform.position, 0.01f);
 		NoErrors();
 	}
 
@@ -91,12 +82,12 @@ public class SpecialStageTest : GameTest {
 		int set = Engine.frameCount;
 		Vector3 locked = sniper.transform.position;
 		Engine.Run(5);
-		At(locked.x, locked.y, sniper.gameObject);
+		Near(locked.x, locked.y, sniper.transform.position, 0.01f);
 		Assert.Equal(1, sight.color.a, 3);
 		RunUntil(() => Count("sound GunShot 10") == 1);
 		Assert.Equal(25, Engine.frameCount - set);
 		GameObject bullet = GameObject.Find("BulletTrace(Clone)");
-		At(locked.x, locked.y, bullet);
+		Near(locked.x, locked.y, bullet.transform.position, 0.01f);
 		Assert.Equal(1.5f, bullet.transform.localScale.x, 3);
 		Assert.Equal(0.5f, sight.color.a, 3);
 
@@ -107,7 +98,7 @@ public class SpecialStageTest : GameTest {
 		int gone = Engine.frameCount;
 		RunUntil(() => Count("sound GunSet 15") == 2);
 		Assert.Equal(20, Engine.frameCount - gone);
-		At(-8, 4.5f, sniper.gameObject);
+		Near(-8, 4.5f, sniper.transform.position, 0.01f);
 		Assert.Equal(4, Manager.GetLife());
 		RunUntil(() => Manager.GetLife() == 3);
 		int shot = Engine.frameCount;

@@ -6,10 +6,6 @@ using Xunit;
 
 /// <summary>Job 18: gimmicks that change the thief's speed, size, gravity, or push him or themselves.</summary>
 public class ThiefModifierTest : GameTest {
-	static void RunUntil(Func<bool> done) {
-		for (int i = 0; i < 300 && !done(); i++) Engine.Frame();
-	}
-
 	static GameObject Thief => GameObject.FindGameObjectWithTag("Player");
 
 	[Fact]
