@@ -83,7 +83,7 @@ public class MovingBlockTest : GameTest {
 
 		Engine.Run(16);
 		Near(0.64f, 2, parent.transform.position);
-		Near(0, 1.5f, child.transform.position - parent.transform.position);
+		Near(0, 1.5f, (Vector2)child.transform.position - (Vector2)parent.transform.position);
 		NoErrors();
 	}
 
