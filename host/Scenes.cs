@@ -163,15 +163,16 @@ public static class Scenes {
 		Text<UseAndCurrentCoin>("UseAndCurrentCoin", null);
 		Transform effects = Make("Effects").transform;
 		for (int i = 0; i < 5; i++) {
-			GameObject buy = Solid(Make("Effect" + i, effects, -6 + 3 * i, 1, 1, 1, null, "BuyArrow"));
+			float x = -6 + 3 * i;
+			GameObject buy = Solid(Make("Effect" + i, effects, x, 1, 1, 1, null, "BuyArrow"));
 			EffectBuy effectBuy = buy.AddComponent<EffectBuy>();
 			effectBuy.effectNum = i;
 			effectBuy.needCoins = 1;
 			effectBuy.numberSprite = Sprites(Enumerable.Range(0, 10).Select(n => "Number" + n).ToArray());
 			effectBuy.arrowColor = Sprites("BuyArrow", "BuyArrowOn");
-			Make("Tens", buy.transform, -6 + 3 * i - 0.3f, 0, 0.5f, 0.5f, null, "Number0");
-			Make("UnitsDigit", buy.transform, -6 + 3 * i + 0.3f, 0, 0.5f, 0.5f, null, "Number0");
-			GameObject sell = Solid(Make("EffectSell", buy.transform, -6 + 3 * i, -1, 1, 1, null, "SellArrow"));
+			Make("Tens", buy.transform, x - 0.3f, 0, 0.5f, 0.5f, null, "Number0");
+			Make("UnitsDigit", buy.transform, x + 0.3f, 0, 0.5f, 0.5f, null, "Number0");
+			GameObject sell = Solid(Make("EffectSell", buy.transform, x, -1, 1, 1, null, "SellArrow"));
 			sell.AddComponent<EffectSell>().arrowColor = Sprites("SellArrow", "SellArrowOn");
 		}
 	}

@@ -177,10 +177,7 @@ namespace UnityEngine {
 		}
 
 		static GameObject CopyHierarchy(GameObject source, Transform parent, Dictionary<Object, Object> copies) {
-			bool outer = buildingAsset;
-			buildingAsset = false;
 			GameObject copy = new GameObject(source.name) { tag = source.tag, activeSelf = source.activeSelf };
-			buildingAsset = outer;
 			copy.transform.SetParent(parent);
 			copy.transform.localPosition = source.transform.localPosition;
 			copy.transform.localAngle = source.transform.localAngle;
