@@ -21,7 +21,7 @@ public class InsHindranceS52 : MonoBehaviour {
 		insNum = 0;
 
 		// サイズの取得.
-		hSize = hindranceObject [0].GetComponent<SpriteRenderer> ().bounds.size;
+		hSize = Vector3.Scale (hindranceObject [0].GetComponent<SpriteRenderer> ().sprite.bounds.size, hindranceObject [0].transform.localScale);
 		// 現在座標の左上.
 		currentPos.x = 0;
 		currentPos.y = Screen.height;

@@ -22,8 +22,8 @@ public class PlayerState : MonoBehaviour
 	{
 		if (!gmScript.alivePlayer)
 		{
-			// This runs every fixed step until Destroy takes effect at frame end, so life is meant
-			// to drop once per death.
+			// Destroy takes effect at frame end, so this turns itself off below: a frame with several
+			// fixed steps still drops one life per death.
 			gmScript.DecrimentLife();
 
 			//=== シーン直後に矢印が消えてしまうため対策
@@ -42,6 +42,7 @@ public class PlayerState : MonoBehaviour
 			//プレイヤーを消去する時に、リソースを持たせたエフェクトを渡す
 			Instantiate(deletePlayerObject, transform.position, Quaternion.identity);
 			Destroy(this.gameObject);											//プレイヤーを削除する
+			enabled = false;
 		}
 	}
 

@@ -19,9 +19,9 @@ public class TetrisSystem : MonoBehaviour {
 
 	void Start () {
 		fallTime = 0.0f;
-		// Piece size comes from the prefab's renderer bounds and is used as the step between
-		// pieces.
-		fallObjectSize = fallObject.renderer.bounds.size;
+		// Piece size comes from the prefab's sprite bounds and scale (a prefab's renderer has no
+		// bounds) and is used as the step between pieces.
+		fallObjectSize = Vector3.Scale (fallObject.GetComponent<SpriteRenderer> ().sprite.bounds.size, fallObject.transform.localScale);
 		for (int i=0; i<firstInstance; ++i) {
 			InstanceFallObjects();
 		}

@@ -64,6 +64,10 @@ public class VerticalMovement : MonoBehaviour {
 			transform.position = new Vector2 (transform.position.x, firstPosY);
 			SetWaitTime();
 			rigidbody2D.gravityScale = 0.0f;
+			// With no wait at all, the next jump starts at once.
+			if (time <= 0.0f) {
+				Initialize();
+			}
 		}
 	}
 	

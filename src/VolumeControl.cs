@@ -41,12 +41,18 @@ public class VolumeControl : MonoBehaviour {
 				smScript.seVolume += changeVolume;							//ボリューム調整して
 				smScript.bgmVolume += changeVolume;
 				
-				// Clamps seVolume to 0..100, so 95 plus 10 becomes 100.
+				// Clamps both volumes to 0..100, so 95 plus 10 becomes 100.
 				if (smScript.seVolume > 100) {								//規定値以上なら
 					smScript.seVolume = 100;
 				}
 				else if (smScript.seVolume < 0) {							//規定値以下なら
 					smScript.seVolume = 0;
+				}
+				if (smScript.bgmVolume > 100) {
+					smScript.bgmVolume = 100;
+				}
+				else if (smScript.bgmVolume < 0) {
+					smScript.bgmVolume = 0;
 				}
 				string saveKey = "Volume";									//キーとボリュームを保存
 				// Only seVolume is written, under the key "Volume".

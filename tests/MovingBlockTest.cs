@@ -130,6 +130,10 @@ public class MovingBlockTest : GameTest {
 		block.gravity = 1;
 		block.waitTime = 0.4f;
 		block.reversal = true;
+		VerticalMovement eager = Block<VerticalMovement>(-4, 1);
+		eager.gameObject.AddComponent<Rigidbody2D>().gravityScale = 0;
+		eager.initialVelocity = 5;
+		eager.gravity = 1;
 
 		Engine.Run(15);
 		Near(4, 1, block.transform.position);
@@ -141,6 +145,7 @@ public class MovingBlockTest : GameTest {
 		Engine.Run(20);
 		Near(4, 1, block.transform.position);
 		Near(0, 0, block.rigidbody2D.velocity);
+		Assert.InRange(eager.transform.position.y, 1.5f, 3);
 		Engine.Run(20);
 		Assert.True(block.transform.position.y > 1);
 		NoErrors();

@@ -102,7 +102,8 @@ public class SpawnerTest : GameTest {
 			tetris.maxX = 4;
 			tetris.insPosY = 6;
 			tetris.deleteTime = 2;
-			tetris.fallObject = Body("Piece", 0, 8, 0.5f, 0.5f);
+			Engine.RegisterAsset("Prefabs/Piece", () => Body("Piece", 0, 8, 0.5f, 0.5f));
+			tetris.fallObject = Resources.Load("Prefabs/Piece") as GameObject;
 			tetris.fallObjectVelocity = new Vector2(0, -3);
 		});
 
@@ -169,8 +170,10 @@ public class SpawnerTest : GameTest {
 
 	[Fact]
 	public void InsHindranceS52FillsFourRowsOfSevenFromTheTopLeftAlternating() {
+		Engine.RegisterAsset("Prefabs/Red", () => Scenes.Make("Red", null, 0, 8, 2, 1, null, "Red"));
+		Engine.RegisterAsset("Prefabs/Blue", () => Scenes.Make("Blue", null, 0, 8, 2, 1, null, "Blue"));
 		PlayStage(() => Scenes.Make("Hindrance").AddComponent<InsHindranceS52>().hindranceObject = new[] {
-			Scenes.Make("Red", null, 0, 8, 2, 1, null, "Red"), Scenes.Make("Blue", null, 0, 8, 2, 1, null, "Blue") });
+			Resources.Load("Prefabs/Red") as GameObject, Resources.Load("Prefabs/Blue") as GameObject });
 
 		GameObject[] grid = Clones("Red", "Blue");
 		Assert.Equal(28, grid.Length);

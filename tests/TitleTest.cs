@@ -71,11 +71,13 @@ public class TitleTest : GameTest {
 		for (int i = 0; i < 6; i++) Do("click");
 		Do("wait 1");
 		Assert.Equal(100, sound.seVolume);
+		Assert.Equal(100, sound.bgmVolume);
 		Assert.Equal(100, PlayerPrefs.GetInt("Volume", 0));
 		Assert.Equal(1f, Find<Transform>("Indispensables/Strings/State3/VolumeScale").localScale.x, 3);
 
 		Do("mouse 265 270", "click", "wait 1");
 		Assert.Equal(90, PlayerPrefs.GetInt("Volume", 0));
+		Assert.Equal(90, sound.bgmVolume);
 		Assert.Equal(0.9f, Find<Transform>("Indispensables/Strings/State3/VolumeScale").localScale.x, 3);
 		Assert.Contains("sound Button1 0.675", Engine.log);
 	}

@@ -8,6 +8,7 @@ namespace UnityEngine {
 	/// <summary>Blank placeholder art: only a name.</summary>
 	public class Sprite : Object {
 		public Sprite(string name) { this.name = name; }
+		public Bounds bounds => new Bounds(new Vector3(1, 1, 0));
 	}
 
 	/// <summary>Blank placeholder sound: only a name.</summary>
@@ -25,9 +26,10 @@ namespace UnityEngine {
 		public bool enabled { get; set; } = true;
 		public Material material => ownMaterial ??= new Material();
 
-		/// <summary>A sprite is one unit square, so the bounds are the object's scale.</summary>
+		/// <summary>A sprite is one unit square, so the bounds are the object's scale; a prefab, outside the scene, has none.</summary>
 		public Bounds bounds {
 			get {
+				if (gameObject.isAsset) return new Bounds();
 				Vector3 scale = transform.LossyScale;
 				return new Bounds(new Vector3(Math.Abs(scale.x), Math.Abs(scale.y), Math.Abs(scale.z)));
 			}

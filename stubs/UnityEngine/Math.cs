@@ -26,6 +26,8 @@ namespace UnityEngine {
 
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 		public Vector3(float x, float y) : this(x, y, 0) { }
+
+		public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
 	}
 
 	/// <summary>A rotation kept as its Euler angles in degrees; 2D scripts turn about z only.</summary>
