@@ -84,7 +84,8 @@ public class ArrowGravity : MonoBehaviour {
 	void GetSoundManagerScript () {
 		if (!checkSound) {
 			// Retried every frame until a SoundManager component is found.
-			smScript = (GameObject.Find( "SoundManager" )).GetComponent( "SoundManager" ) as SoundManager;
+			GameObject soundManagerObject = GameObject.Find( "SoundManager" );
+			smScript = soundManagerObject == null ? null : soundManagerObject.GetComponent( "SoundManager" ) as SoundManager;
 			if (smScript != null) {
 				checkSound = true;
 			}

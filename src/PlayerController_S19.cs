@@ -91,7 +91,8 @@ public class PlayerController_S19 : MonoBehaviour {
 	//サウンドマネージャーのスクリプトを取得
 	private void GetSoundManagerScript () {
 		if (! checkSound) {
-			smScript = GameObject.Find ("SoundManager").GetComponent<SoundManager> ();
+			GameObject soundManagerObject = GameObject.Find ("SoundManager");
+			smScript = soundManagerObject == null ? null : soundManagerObject.GetComponent<SoundManager> ();
 			if (smScript != null) {
 				checkSound = true;
 			}

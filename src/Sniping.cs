@@ -177,7 +177,8 @@ public class Sniping : MonoBehaviour {
 	/// </summary>
 	void GetSoundManagerScript () {
 		if (!checkSound) {
-			smScript = (GameObject.Find( "SoundManager" )).GetComponent( "SoundManager" ) as SoundManager;
+			GameObject soundManagerObject = GameObject.Find( "SoundManager" );
+			smScript = soundManagerObject == null ? null : soundManagerObject.GetComponent( "SoundManager" ) as SoundManager;
 			if (smScript != null) {
 				checkSound = true;
 			}

@@ -33,11 +33,11 @@ public class SoundManager : MonoBehaviour {
 /*-----------------------ここから下はSEの再生と音創りをひとまとめにしたやつたち-----------------------------------*/
 //生成時、再生オブジェクトがなければ生成する
 	void CheckPlaySoundObject() {
-		Transform playBGMTransform = transform.FindChild("Prefabs/playBGM");
+		playBGMObject = Resources.Load("Prefabs/PlayBGM") as GameObject;
+		playSEObject = Resources.Load("Prefabs/PlaySE") as GameObject;
+		Transform playBGMTransform = transform.FindChild(playBGMObject.name);
 
 		if(playBGMTransform == null){
-			playBGMObject = Resources.Load("Prefabs/PlayBGM") as GameObject;
-			playSEObject = Resources.Load("Prefabs/PlaySE") as GameObject;
 			GameObject instanceObject;
 
 			instanceObject = Instantiate(playBGMObject,transform.position,Quaternion.identity) as GameObject;

@@ -46,7 +46,8 @@ public class Vanish_S17 : MonoBehaviour {
 	// SoundManagerスクリプトの取得.
 	void GetSoundManagerScript () {
 		if (!checkSound) {
-			smScript = GameObject.Find( "SoundManager" ).GetComponent<SoundManager>();
+			GameObject soundManagerObject = GameObject.Find( "SoundManager" );
+			smScript = soundManagerObject == null ? null : soundManagerObject.GetComponent<SoundManager>();
 			if(smScript != null) {
 				checkSound = true;
 			}
