@@ -48,12 +48,7 @@ public class VolumeControl : MonoBehaviour {
 				else if (smScript.seVolume < 0) {							//規定値以下なら
 					smScript.seVolume = 0;
 				}
-				if (smScript.bgmVolume > 100) {
-					smScript.bgmVolume = 100;
-				}
-				else if (smScript.bgmVolume < 0) {
-					smScript.bgmVolume = 0;
-				}
+				smScript.bgmVolume = Mathf.Clamp (smScript.bgmVolume, 0, 100);
 				string saveKey = "Volume";									//キーとボリュームを保存
 				// Only seVolume is written, under the key "Volume".
 				sdmScript.Save (saveKey , smScript.seVolume);
