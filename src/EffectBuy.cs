@@ -134,10 +134,10 @@ public class EffectBuy : MonoBehaviour {
 		// Splits the level into two digits: level 27 gives units sprite 7 and tens sprite 2. The
 		// tens index stays within the ten sprites only for levels 0 to 99.
 		int unitsDigitNumber = effectData % ANIMATOR_DIVISION;								//記録値を１０で割った余りを出す(1の位)
-		int tensCol = (int)effectData / ANIMATOR_DIVISION;									//１０で割る(10の位)
+		int tensDigitNumber = effectData / ANIMATOR_DIVISION;									//１０で割る(10の位)
 		
 		unitsDigit.sprite = numberSprite[unitsDigitNumber];									//それぞれの位に見合ったスプライトを指定する
-		tens.sprite = numberSprite[tensCol];
+		tens.sprite = numberSprite[tensDigitNumber];
 	}
 	
 	//サウンドスクリプトを取ってくる

@@ -4,7 +4,7 @@ public class MouseManager : MonoBehaviour {
 	public int		arrowNum;			//配置する矢印の種類
 	private int		oldArrowNum;		//古い配置矢印の種類
 	GameManager gmScript;				//ゲーム管理スクリプト
-	SoundManager smScript2;				//サウンド管理スクリプト
+	SoundManager smScript;				//サウンド管理スクリプト
 	public bool		banCreateArrow;		//矢印の使用禁止
 	/// <summary>
 	/// Index 0 to 3 means up, right, down, left. arrowNum indexes both arrays, so it must stay in 0
@@ -21,7 +21,7 @@ public class MouseManager : MonoBehaviour {
 		arrowNum = 0;		//向きは上から
 		oldArrowNum = arrowNum;
 		gmScript = GameObject.Find("Indispensables/Managers/GameManager").GetComponent<GameManager>();
-		smScript2 = GameObject.Find("SoundManager").GetComponent<SoundManager>();
+		smScript = GameObject.Find("SoundManager").GetComponent<SoundManager>();
 	}
 
 	void Update () {
@@ -73,7 +73,7 @@ public class MouseManager : MonoBehaviour {
 		// The SE plays only when the direction actually changes. Pressing the current direction's
 		// key is silent.
 		if(oldArrowNum != arrowNum){
-			smScript2.SwitchSE();
+			smScript.SwitchSE();
 			oldArrowNum = arrowNum;
 		}
 	}
@@ -109,7 +109,7 @@ public class MouseManager : MonoBehaviour {
 					InstanceStrongArrow(arrowNum,placePos);
 				}
 
-				smScript2.InstallationSE();		//生成時のSE
+				smScript.InstallationSE();		//生成時のSE
 			}
 
 			//配置する場所が矢印だったら
@@ -118,7 +118,7 @@ public class MouseManager : MonoBehaviour {
 				GameObject instanceObject = Instantiate(arrowObj[arrowNum],placePos,Quaternion.identity) as GameObject;
 				instanceObject.name = arrowObj[arrowNum].name;
 				Destroy(collide.gameObject);	//既にあった矢印を削除
-				smScript2.InstallationSE();		//生成時のSE
+				smScript.InstallationSE();		//生成時のSE
 			}
 		}
 	}

@@ -16,10 +16,10 @@ public class ParentCannon : SimpleCannon {
 		obj.transform.localScale = new Vector2 (objectScale, objectScale);
 		Vector2 vector;
 		//キャノンの親オブジェクトを拾得
-		Vector2 tmp = transform.parent.transform.position;
+		Vector2 parentPos = transform.parent.transform.position;
 		
 		//角度計算
-		float rad = Mathf.Atan2(transform.position.y - tmp.y, transform.position.x - tmp.x);
+		float rad = Mathf.Atan2(transform.position.y - parentPos.y, transform.position.x - parentPos.x);
 		vector.x = Mathf.Cos(rad) * objectVelocity.x;
 		vector.y = Mathf.Sin(rad) * objectVelocity.y;
 		obj.rigidbody2D.velocity = vector;

@@ -67,18 +67,18 @@ public class PlayerCollision : MonoBehaviour
 		// opposite check in the same call then sees turnRight already changed.
 		if (turnRight)
 		{
-			GameObject RightWLeft = this.transform.FindChild("WallRightUp").gameObject;
+			GameObject RightWUp = this.transform.FindChild("WallRightUp").gameObject;
 			GameObject RightWCenter = this.transform.FindChild("WallRight").gameObject;
-			GameObject RightWRight = this.transform.FindChild("WallRightDown").gameObject;
+			GameObject RightWDown = this.transform.FindChild("WallRightDown").gameObject;
 
-			Collider2D[][] Grounds = new Collider2D[3][]; //Overlapで得た当たり判定を格納する2次元配列
+			Collider2D[][] Walls = new Collider2D[3][]; //Overlapで得た当たり判定を格納する2次元配列
 
 			//配列にそれぞれの位置を基準に取得した二次元元素を格納する
-			Grounds[0] = Physics2D.OverlapPointAll(RightWLeft.transform.position);
-			Grounds[1] = Physics2D.OverlapPointAll(RightWCenter.transform.position);
-			Grounds[2] = Physics2D.OverlapPointAll(RightWRight.transform.position);
+			Walls[0] = Physics2D.OverlapPointAll(RightWUp.transform.position);
+			Walls[1] = Physics2D.OverlapPointAll(RightWCenter.transform.position);
+			Walls[2] = Physics2D.OverlapPointAll(RightWDown.transform.position);
 
-			foreach (Collider2D[] Obj in Grounds)
+			foreach (Collider2D[] Obj in Walls)
 			{
 				foreach (Collider2D colider in Obj)
 				{
@@ -99,18 +99,18 @@ public class PlayerCollision : MonoBehaviour
 	{
 		if (!turnRight)
 		{
-			GameObject LeftWLeft = this.transform.FindChild("WallLeftUp").gameObject;
+			GameObject LeftWUp = this.transform.FindChild("WallLeftUp").gameObject;
 			GameObject LeftWCenter = this.transform.FindChild("WallLeft").gameObject;
-			GameObject LeftWRight = this.transform.FindChild("WallLeftDown").gameObject;
+			GameObject LeftWDown = this.transform.FindChild("WallLeftDown").gameObject;
 
-			Collider2D[][] Grounds = new Collider2D[3][]; //Overlapで得た当たり判定を格納する2次元配列
+			Collider2D[][] Walls = new Collider2D[3][]; //Overlapで得た当たり判定を格納する2次元配列
 
 			//配列にそれぞれの位置を基準に取得した二次元元素を格納する
-			Grounds[0] = Physics2D.OverlapPointAll(LeftWLeft.transform.position);
-			Grounds[1] = Physics2D.OverlapPointAll(LeftWCenter.transform.position);
-			Grounds[2] = Physics2D.OverlapPointAll(LeftWRight.transform.position);
+			Walls[0] = Physics2D.OverlapPointAll(LeftWUp.transform.position);
+			Walls[1] = Physics2D.OverlapPointAll(LeftWCenter.transform.position);
+			Walls[2] = Physics2D.OverlapPointAll(LeftWDown.transform.position);
 
-			foreach (Collider2D[] Obj in Grounds)
+			foreach (Collider2D[] Obj in Walls)
 			{
 				foreach (Collider2D colider in Obj)
 				{

@@ -18,11 +18,11 @@ public class RingSpikeS51 : MonoBehaviour {
 		Move ();
 
 		// Leaves a copy every fixed step as a trail.
-		GameObject tObj = Instantiate (gameObject, transform.position, transform.rotation) as GameObject;
+		GameObject trail = Instantiate (gameObject, transform.position, transform.rotation) as GameObject;
 		// The copy loses this script so it neither moves nor spawns copies of its own.
-		Destroy (tObj.GetComponent<RingSpikeS51>());
-		Disappearance dp = tObj.AddComponent<Disappearance>();
-		dp.alphaReduction = 0.07f;
+		Destroy (trail.GetComponent<RingSpikeS51>());
+		Disappearance disappearance = trail.AddComponent<Disappearance>();
+		disappearance.alphaReduction = 0.07f;
 	}
 
 /********************************************/

@@ -73,8 +73,8 @@ public class TitleManager : MonoBehaviour {
 			time -= Time.deltaTime;											//カウント
 			if (time <= 0.0f) {												//カウントが0になったら
 				PlayerPrefs.DeleteAll ();									//すべてのセーブデータを削る
-				GameObject smScript = GameObject.Find ("SoundManager");
-				Destroy (smScript.gameObject);
+				GameObject soundManagerObject = GameObject.Find ("SoundManager");
+				Destroy (soundManagerObject.gameObject);
 				Application.LoadLevel ("Title");
 			}
 		}

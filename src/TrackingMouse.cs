@@ -6,9 +6,9 @@ public class TrackingMouse : MonoBehaviour {
 	}
 	
 	void Update () {
-		Vector3 tmp = Camera.main.ScreenToWorldPoint (Input.mousePosition);
+		Vector3 mousePos = Camera.main.ScreenToWorldPoint (Input.mousePosition);
 		// z is zeroed so the object stays on the 2D plane, not at the camera's depth.
-		tmp.z = 0.0f;
-		transform.position = tmp;
+		mousePos.z = 0.0f;
+		transform.position = mousePos;
 	}
 }

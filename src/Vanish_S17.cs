@@ -31,9 +31,9 @@ public class Vanish_S17 : MonoBehaviour {
 	}
 
 	// playerが生存していなく、レンダラーが無効化だった場合、初期化.
-	void RendererUndo (bool alive, bool renderer) {
-		if(!alive && !renderer) {
-			base.renderer.enabled = true;
+	void RendererUndo (bool alive, bool rendererEnabled) {
+		if(!alive && !rendererEnabled) {
+			renderer.enabled = true;
 
 			// 次回の作動の準備.
 			invoking = false;
