@@ -180,8 +180,7 @@ public class MouseManager : MonoBehaviour {
 
 //強化矢印の生成
 	void InstanceStrongArrow(int arrowNum,Vector3 placePos) {
-		Vector3 instancePos = placePos;
-		GameObject instanceObject = Instantiate(strongArrowObj[arrowNum],instancePos,Quaternion.identity) as GameObject;
+		GameObject instanceObject = Instantiate(strongArrowObj[arrowNum],placePos,Quaternion.identity) as GameObject;
 		instanceObject.name = strongArrowObj[arrowNum].name;
 	}
 }

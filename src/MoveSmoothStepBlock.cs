@@ -9,7 +9,7 @@ public class MoveSmoothStepBlock : MonoBehaviour {
 	
 	void Start () {
 		time = 0.0f;
-		startPos = (Vector2)transform.position;
+		startPos = transform.position;
 	}
 	
 	void FixedUpdate () {
@@ -19,7 +19,7 @@ public class MoveSmoothStepBlock : MonoBehaviour {
 			time = 0.0f;
 			// Each leg starts where the last ended and reverses, so the block shuttles back and
 			// forth.
-			startPos = (Vector2)transform.position;
+			startPos = transform.position;
 			amountOfMovement *= -1.0f;
 		}
 		currentPos.x = Mathf.SmoothStep(startPos.x, (startPos.x + amountOfMovement.x), time);

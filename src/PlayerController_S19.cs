@@ -5,7 +5,7 @@ public class PlayerController_S19 : MonoBehaviour {
 
 	private const int CHILD_OBJECT = 2;
 	//ワープする移動量
-	private const float WARP_POS_Y = 3f*1f;
+	private const float WARP_POS_Y = 3f;
 	//移動できる上限
 	private const float MAX_WARP_POS_Y = 2f;
 	//移動できる下限

@@ -103,13 +103,13 @@ public class PlayerMove : MonoBehaviour
 	private void LoadSpeedUp(string loadKey)
 	{
 		// Upgrade levels come from PlayerPrefs and default to 0, so a fresh save changes nothing.
-		effectSpeed += PlayerPrefs.GetInt(loadKey, 0) * 0.1f;
+		effectSpeed += PlayerPrefs.GetInt(loadKey, 0) * SPEED_UP;
 	}
 
 	/*PlaierEffectData1のロード*/
 	private void LoadSpeedDown(string loadKey)
 	{
-		effectSpeed -= PlayerPrefs.GetInt(loadKey, 0) * 0.05f;
+		effectSpeed -= PlayerPrefs.GetInt(loadKey, 0) * SPEED_DOWN;
 	}
 
 	/*PlaierEffectData2のロード*/
@@ -131,7 +131,7 @@ public class PlayerMove : MonoBehaviour
 	{
 		// effectPower is reused: after the power-up load it holds the power-down amount, e.g.
 		// levels 2 up and 1 down give 300 + 20 - 5 = 315 light force.
-		effectPower = PlayerPrefs.GetInt(loadKey, 0) * 5f;
+		effectPower = PlayerPrefs.GetInt(loadKey, 0) * POWER_DOWN;
 		lightForce -= effectPower;
 		strongForce -= effectPower;
 	}

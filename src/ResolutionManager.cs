@@ -16,7 +16,7 @@ public class ResolutionManager : MonoBehaviour {
 	
 	private SaveDataManager sdmScript;				//セーブマネージャー参照
 	
-	private Sprite[] resolutionStr = new Sprite[4];	//表示する解像度
+	private Sprite[] resolutionStr = new Sprite[RESOLUTION_NUM];	//表示する解像度
 	
 	void Start () {
 		sdmScript = GameObject.Find ("Indispensables/Managers/SaveDataManager").GetComponent <SaveDataManager> ();

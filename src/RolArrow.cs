@@ -68,7 +68,7 @@ public class RolArrow : MonoBehaviour {
 			col.gameObject.GetComponent<PlayerCollision>().ArrowSpecialUnion(col);
 			
 			// 度数法から弧度法への変換.
-			float rad = angle * 3.1415926f / 180;
+			float rad = angle * Mathf.PI / 180;
 			
 			// X軸Y軸の力.
 			float forceX = Mathf.Cos (rad) * force;

@@ -17,8 +17,8 @@ public class RollingBlock : MonoBehaviour {
 	/********************************************/
 	void Start () {
 		// Inspector values are degrees, converted in place, so they read as radians at runtime.
-		firstAngle = firstAngle * 3.1415926f / 180;
-		increaseAngle = increaseAngle * 3.1415926f / 180; 
+		firstAngle = firstAngle * Mathf.PI / 180;
+		increaseAngle = increaseAngle * Mathf.PI / 180; 
 		angle = firstAngle;
 
 		firstPos = transform.position;

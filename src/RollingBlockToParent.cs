@@ -9,8 +9,8 @@ public class RollingBlockToParent : RollingBlock {
 	void Start () {
 		// Runs instead of RollingBlock's Start, so firstPos is never set; degrees still become
 		// radians.
-		firstAngle = firstAngle * 3.1415926f / 180;
-		increaseAngle = increaseAngle * 3.1415926f / 180; 
+		firstAngle = firstAngle * Mathf.PI / 180;
+		increaseAngle = increaseAngle * Mathf.PI / 180; 
 		angle = firstAngle;
 	}
 	

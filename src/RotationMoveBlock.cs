@@ -7,7 +7,7 @@ public class RotationMoveBlock : MonoBehaviour {
 	Vector2 startPos;
 
 	void Start () {
-		startPos = (Vector2)transform.position;
+		startPos = transform.position;
 		rTime = resetTime;
 		rigidbody2D.velocity = speed;
 	}

@@ -17,8 +17,7 @@ public class SaveDataManager : MonoBehaviour {
 	//セーブが無い時の初期値
 	public int LoadSaveData(string loadKey,int noSaveInt) {
 		// If the key was never saved, noSaveInt is returned.
-		int loadInt = PlayerPrefs.GetInt(loadKey,noSaveInt);
-		return loadInt;
+		return PlayerPrefs.GetInt(loadKey,noSaveInt);
 	}
 
 //セーブデータを削除
