@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 17: objects that appear, vanish, fade or switch solidity, and come back at the thief's death.</summary>
+/// <summary>Objects that appear, vanish, fade or switch solidity, and come back at the thief's death.</summary>
 public class AppearVanishTest : GameTest {
 	static GameObject Block(string name, float x, float y, float w = 1, float h = 1) => Scenes.Solid(Scenes.Make(name, null, x, y, w, h, null, name));
 

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 11 and 12: the stage's coin, the title's totals, and the shop's effects on the thief.</summary>
+/// <summary>The stage's coin, the title's totals, and the shop's effects on the thief.</summary>
 public class CoinShopTest : GameTest {
 	[Fact]
 	public void TheStagesCoinIsSavedAndTheTitleShowsTheTotalTheModesCountAndItsMark() {

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 15: objects that follow the thief or the mouse pointer on a running stage.</summary>
+/// <summary>Objects that follow the thief or the mouse pointer on a running stage.</summary>
 public class FollowerTest : GameTest {
 	static T Follower<T>(float x, float y) where T : MonoBehaviour =>
 		Scenes.Make(typeof(T).Name, null, x, y, 1, 1, null, "Follower").AddComponent<T>();

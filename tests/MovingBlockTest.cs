@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 14: blocks that move, turn or orbit on their own, each added to a running stage.</summary>
+/// <summary>Blocks that move, turn or orbit on their own, each added to a running stage.</summary>
 public class MovingBlockTest : GameTest {
 	static T Block<T>(float x, float y, bool body = false) where T : MonoBehaviour {
 		GameObject o = Scenes.Make(typeof(T).Name, null, x, y, 1, 1, null, "Block");

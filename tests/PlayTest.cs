@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Jobs 6 to 10 on the host's stage: the thief appears at (-6, -2) and walks right on the floor at
+/// On the host's stage: the thief appears at (-6, -2) and walks right on the floor at
 /// y -3.5 towards the spike at x 0; pixel (310, 68) is just before the spike, (130, 360) high above.
 /// </summary>
 public class PlayTest : GameTest {

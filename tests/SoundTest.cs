@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 13: each sound at the saved volume times its correction; music through BGMManager.</summary>
+/// <summary>Each sound at the saved volume times its correction; music through BGMManager.</summary>
 public class SoundTest : GameTest {
 	[Fact]
 	public void SoundsPlayAtTheSavedVolumeTimesTheirCorrection() {

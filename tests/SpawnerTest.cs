@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 16: spawners and shooters place their copies where and when their scripts say, moving and timed out.</summary>
+/// <summary>Spawners and shooters place their copies where and when their scripts say, moving and timed out.</summary>
 public class SpawnerTest : GameTest {
 	static GameObject Body(string name, float x = 0, float y = 8, float w = 1, float h = 1, string tag = null) {
 		GameObject o = Scenes.Make(name, null, x, y, w, h, tag, name);

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 19: stages with their own rules: falling arrows, the rainbow flag, the sniper.</summary>
+/// <summary>Stages with their own rules: falling arrows, the rainbow flag, the sniper.</summary>
 public class SpecialStageTest : GameTest {
 	[Fact]
 	public void ArrowGravityDropsTheArrowsEachWaitTimeAndGreysTheSky() {

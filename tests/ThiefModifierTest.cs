@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 18: gimmicks that change the thief's speed, size, gravity, or push him or themselves.</summary>
+/// <summary>Gimmicks that change the thief's speed, size, gravity, or push him or themselves.</summary>
 public class ThiefModifierTest : GameTest {
 	static GameObject Thief => GameObject.FindGameObjectWithTag("Player");
 

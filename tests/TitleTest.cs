@@ -2,7 +2,10 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 1 to 5 and the shop button, from the host's Title (800 x 450: world x, y at 400 + 45x, 225 + 45y).</summary>
+/// <summary>
+/// The title's start button, pages, volume, window size, mode button, data erasing and shop button,
+/// from the host's Title (800 x 450: world x, y at 400 + 45x, 225 + 45y).
+/// </summary>
 public class TitleTest : GameTest {
 	static int TitleState => Find<TitleManager>("Indispensables/Managers/TitleManager").titleState;
 
