@@ -194,7 +194,10 @@ namespace UnityEngine {
 		}
 
 		internal static void QueueDestroy(Object target, float seconds) =>
-			destroys.Add((target, frameCount + (int)Math.Ceiling(seconds / Time.fixedDeltaTime - 1e-4)));
+			destroys.Add((target, frameCount + Frames(seconds)));
+
+		/// <summary>The frames that this much game time takes, rounded up.</summary>
+		static int Frames(float seconds) => (int)Math.Ceiling(seconds / Time.fixedDeltaTime - 1e-4);
 
 		static void DestroyNow(Object target) {
 			if (target.destroyed) return;
@@ -233,7 +236,7 @@ namespace UnityEngine {
 				Error(c.owner, c.name ?? "coroutine", e);
 				return;
 			}
-			int frames = c.routine.Current is WaitForSeconds wait ? (int)Math.Ceiling(wait.seconds / Time.fixedDeltaTime - 1e-4) : 1;
+			int frames = c.routine.Current is WaitForSeconds wait ? Frames(wait.seconds) : 1;
 			c.resumeFrame = frameCount + Math.Max(1, frames);
 		}
 

@@ -53,7 +53,7 @@ namespace UnityEngine {
 
 		public void SetActive(bool value) {
 			activeSelf = value;
-			if (!Engine.loading && !isAsset && activeInHierarchy) Engine.AwakeHierarchy(this);
+			AwakeInScene();
 		}
 
 		public T GetComponent<T>() where T : Component => (T)components.FirstOrDefault(c => c is T);
@@ -64,8 +64,13 @@ namespace UnityEngine {
 		Component AddComponent(Type type) {
 			Component component = (Component)Activator.CreateInstance(type);
 			Engine.Attach(this, component);
-			if (!Engine.loading && !isAsset && activeInHierarchy) Engine.AwakeHierarchy(this);
+			AwakeInScene();
 			return component;
+		}
+
+		/// <summary>Awake, outside a scene load, for an active object in the scene.</summary>
+		void AwakeInScene() {
+			if (!Engine.loading && !isAsset && activeInHierarchy) Engine.AwakeHierarchy(this);
 		}
 
 		/// <summary>By name, or by a path such as "Indispensables/Managers/GameManager"; active objects only.</summary>
@@ -163,7 +168,7 @@ namespace UnityEngine {
 		public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
 
 		internal float WorldAngle => localAngle + (parentTransform == null ? 0 : parentTransform.WorldAngle);
-		internal Vector3 LossyScale => parentTransform == null ? localScale : Multiply(parentTransform.LossyScale, localScale);
+		internal Vector3 LossyScale => parentTransform == null ? localScale : Vector3.Scale(parentTransform.LossyScale, localScale);
 
 		internal void SetParent(Transform value) {
 			parentTransform?.children.Remove(this);
@@ -190,7 +195,6 @@ namespace UnityEngine {
 
 		static float Divide(float a, float b) => b == 0 ? 0 : a / b;
 		static Vector3 Divide(Vector3 a, Vector3 b) => new Vector3(Divide(a.x, b.x), Divide(a.y, b.y), Divide(a.z, b.z));
-		static Vector3 Multiply(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
 	}
 
 	public class MonoBehaviour : Behaviour {
