@@ -12,10 +12,7 @@ public class SpawnerTest : GameTest {
 
 	static GameObject[] Clones(params string[] names) => Engine.Objects.Where(o => names.Any(n => o.name == n + "(Clone)")).ToArray();
 
-	static new void Near(float x, float y, Vector2 actual, float tolerance = 0.01f) {
-		Assert.InRange(actual.x, x - tolerance, x + tolerance);
-		Assert.InRange(actual.y, y - tolerance, y + tolerance);
-	}
+	static new void Near(float x, float y, Vector2 actual, float tolerance = 0.01f) => GameTest.Near(x, y, actual, tolerance);
 
 	[Fact]
 	public void SimpleCannonFiresEveryFireTimeAndEachShotLasts15Seconds() {
